@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class NPCAnimationSound : MonoBehaviour {
+
+	public AnimationSoundSerialized clapSound;
+	public AnimationSoundSerialized hitSound;
+	public AnimationSoundSerialized barkSound;
+	
+	
+	public AudioSource audioSource_;
+	
+	private Transform transform_;
+	
+	void Start() {
+		transform_ = transform;
+		if (audioSource_==null) {
+			audioSource_ = audio;
+		}
+	}
+	
+	public void playClapSound() {
+		if (clapSound == null) {
+			return;
+		}
+		if (audioSource_!=null) {
+			CharacterSounds.playCustomSound(clapSound, audioSource_);
+		} else {
+			CharacterSounds.playCustomSound(clapSound, transform_.position);
+		}
+	}
+	
+	public void playHitSound() {
+		if (hitSound == null) {
+			return;
+		}
+		if (audioSource_!=null) {
+			CharacterSounds.playCustomSound(hitSound, audioSource_);
+		} else {
+			CharacterSounds.playCustomSound(hitSound, transform_.position);
+		}
+	}
+	
+	public void playBarkSound() {
+		if (barkSound == null || !enabled) {
+			return;
+		}
+		if (audioSource_!=null) {
+			CharacterSounds.playCustomSound(barkSound, audioSource_);
+		} else {
+			CharacterSounds.playCustomSound(barkSound, transform_.position);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ShoesList : MonoBehaviour {
+	
+	public Transform frontLeft;
+	public Transform frontRight;
+	public Transform backLeft;
+	public Transform backRight;
+}
