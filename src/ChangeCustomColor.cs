@@ -1,6 +1,5 @@
 using UnityEngine;
 using Valvador.Common;
-using NSettings = Valvador.Common.Settings;
 
 public class ChangeCustomColor : MonoBehaviour {
 	public int minimumQualityToChange; // if QualityLevel is smaller then this objects shouldn't be replaced

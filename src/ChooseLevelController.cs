@@ -21,7 +21,7 @@ public class ChooseLevelController : MonoBehaviour {
 	
 	public InAppGUIController inAppController;
 	
-	UITexture currentLevelTexture;
+	public UITexture currentLevelTexture;
 	
 	LevelParams levelToBuy;
 	int levelGemCost;

@@ -12,7 +12,7 @@ public class PlaySimpleSound : MonoBehaviour {
 	
 	void Start() {
 		if (audioSource_ == null) {
-				audioSource_ = audioSource_;
+				audioSource_ = audio;
 		}
 		if (playOnStart) {
 			if (playDelay <= 0) {

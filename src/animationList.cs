@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 
 using Valvador.Common;
-using Valvador.NTools;
 
 /// <summary>
 /// This is serializable so the clips can be assigned in the Inspector.

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class GameplayResources : MonoBehaviour {
+	static GameplayResources instance;
+	public static GameplayResources Instance { get {
+		if (instance == null) {
+			GameObject go = GameObject.Find("GameplayResources");
+			if (go == null) go = new GameObject("GameplayResources");
+			instance = go.GetComponent<GameplayResources>();
+			if (instance == null) instance = go.AddComponent<GameplayResources>();
+		}
+		return instance;
+	} }
+	public LayerMask playerLayer;
+
+	public void addGold(int n) {
+		PrefsKeysMain.addGold(n);
+		InteractionController.Instance.guiController.updateGold(PrefsKeysMain.getGold(0), n);
+	}
+
+	public void addGems(int n) {
+		PrefsKeysMain.addGems(n);
+		PrefsKeysMain.addTotalGemsCollected(n);
+		InteractionController.Instance.guiController.updateGems(PrefsKeysMain.getGems(0), n);
+		SoundManager.PlayCappedSFX(GAMESounds.gemSound, GAMESounds.CAPPED_ID, SoundManager.GetVolumeSFX(), SoundManager.GetPitchSFX());
+	}
+}

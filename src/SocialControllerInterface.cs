@@ -1,0 +1,6 @@
+public interface SocialControllerInterface {
+	void authorizationFailed();
+	void postSuccess();
+	void postCanceled();
+	void postFailed();
+}

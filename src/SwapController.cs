@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SwapController : MonoBehaviour {
+	public List<SwapShader> swapShaders = new List<SwapShader>();
+	public bool Swapped { get; private set; }
+
+	public void swapSwapShaders(SwapShader old, SwapShader nw) {
+		int i = swapShaders.IndexOf(old);
+		if (i >= 0) swapShaders[i] = nw;
+	}
+
+	public void swapAll() {
+		foreach (SwapShader s in swapShaders) s.Swap();
+		Swapped = !Swapped;
+	}
+}

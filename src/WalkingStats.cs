@@ -1,0 +1,6 @@
+using System;
+
+[Serializable]
+public class WalkingStats {
+	public WalkingStatsSerializable data;
+}

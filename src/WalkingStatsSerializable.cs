@@ -1,0 +1,5 @@
+[System.Serializable]
+public class WalkingStatsSerializable {
+	public float RUN_SPEED;
+	public float ACCELERATION;
+}
