@@ -11,6 +11,10 @@ public abstract class SceneTest : IDisposable {
 	readonly TextWriter console = Console.Out;
 
 	protected SceneTest() {
+		SocialRewardController.grantCurrentReward();
+		InfoFeedback.Instance.init();
+		FB.IsLoggedIn = false;
+		SoundManager.Instance = new SoundManager();
 		Engine.Reset();
 		Console.SetOut(output);
 	}

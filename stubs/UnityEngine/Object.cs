@@ -50,9 +50,12 @@ namespace UnityEngine {
 		}
 		public T[] GetComponentsInChildren<T>() => Below<T>().ToArray();
 		IEnumerable<T> Below<T>() => comps.OfType<T>().Concat(transform.kids.Where(k => k.gameObject.activeSelf).SelectMany(k => k.gameObject.Below<T>()));
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
+		public void SendMessage(string method) => Send(method, Engine.none, new object[] { null }, 0);
+		public void SendMessage(string method, object value, SendMessageOptions options = 0) => Send(method, new[] { value }, Engine.none, options);
+		// Each MonoBehaviour's method taking the arguments, else the one taking the other arguments.
+		void Send(string method, object[] a, object[] or, SendMessageOptions options) {
 			bool got = false;
-			foreach (var b in comps.OfType<MonoBehaviour>().ToList()) got |= Engine.Call(b, method, new[] { value }) || Engine.Call(b, method, Engine.none);
+			foreach (var b in comps.OfType<MonoBehaviour>().ToList()) got |= Engine.Call(b, method, a) || Engine.Call(b, method, or);
 			if (!got && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + method + " has no receiver!");
 		}
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
@@ -68,7 +71,8 @@ namespace UnityEngine {
 		public string tag => gameObject.tag;
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(method, value, options);
+		public void SendMessage(string method) => gameObject.SendMessage(method);
+		public void SendMessage(string method, object value, SendMessageOptions options = 0) => gameObject.SendMessage(method, value, options);
 		public AudioSource audio => GetComponent<AudioSource>();
 		public Camera camera => GetComponent<Camera>();
 		public Animation animation => GetComponent<Animation>();
