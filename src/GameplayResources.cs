@@ -2,15 +2,7 @@ using UnityEngine;
 
 public class GameplayResources : MonoBehaviour {
 	static GameplayResources instance;
-	public static GameplayResources Instance { get {
-		if (instance == null) {
-			GameObject go = GameObject.Find("GameplayResources");
-			if (go == null) go = new GameObject("GameplayResources");
-			instance = go.GetComponent<GameplayResources>();
-			if (instance == null) instance = go.AddComponent<GameplayResources>();
-		}
-		return instance;
-	} }
+	public static GameplayResources Instance { get { return instance != null ? instance : (instance = StaticHelpers.findOrCreate<GameplayResources>("GameplayResources")); } }
 	public LayerMask playerLayer;
 
 	public void addGold(int n) {

@@ -10,11 +10,8 @@ public class Levels : MonoBehaviour {
 	public static Levels Instance {
 		get {
 			if (instance == null) {
-				GameObject go = GameObject.Find("Levels");
-				if (go == null) go = new GameObject("Levels");
-				DontDestroyOnLoad(go);
-				instance = go.GetComponent<Levels>();
-				if (instance == null) instance = go.AddComponent<Levels>();
+				instance = StaticHelpers.findOrCreate<Levels>("Levels");
+				DontDestroyOnLoad(instance.gameObject);
 			}
 			return instance;
 		}

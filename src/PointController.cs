@@ -2,15 +2,7 @@ using UnityEngine;
 
 public class PointController : MonoBehaviour {
 	static PointController instance;
-	public static PointController Instance { get {
-		if (instance == null) {
-			GameObject go = GameObject.Find("PointController");
-			if (go == null) go = new GameObject("PointController");
-			instance = go.GetComponent<PointController>();
-			if (instance == null) instance = go.AddComponent<PointController>();
-		}
-		return instance;
-	} }
+	public static PointController Instance { get { return instance != null ? instance : (instance = StaticHelpers.findOrCreate<PointController>("PointController")); } }
 	public int points;
 
 	public void addPoints(int n) {
