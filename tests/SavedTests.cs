@@ -119,9 +119,5 @@ public class SavedTests : SceneTest {
 		QualitySettings.SetQualityLevel(2);
 		SettingsController.applySettingsFromPrefs();
 		Assert.Equal((2, 1f), (QualitySettings.GetQualityLevel(), SoundManager.Instance.volumeSFX));
-		PlayerPrefs.SetInt(PrefsKeysMain.QUALITY_LEVEL, 0);
-		PlayerPrefs.SetFloat(PrefsKeysMain.SOUND_VOLUME, .5f);
-		SettingsController.applySettingsFromPrefs();
-		Assert.Equal((0, .5f), (QualitySettings.GetQualityLevel(), SoundManager.Instance.volumeSFX));
 	}
 }

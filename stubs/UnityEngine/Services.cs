@@ -13,9 +13,7 @@ namespace UnityEngine {
 		public static void SetFloat(string key, float value) => d[key] = value;
 		public static void SetString(string key, string value) => d[key] = value;
 		public static bool HasKey(string key) => d.ContainsKey(key);
-		public static void DeleteKey(string key) => d.Remove(key);
 		public static void DeleteAll() => d.Clear();
-		public static void Save() { }
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }

@@ -67,7 +67,6 @@ namespace UnityEngine {
 		public static int seed { set => r = new System.Random(value); }
 		public static float value => r.Next(1 << 24) / (float)(1 << 24);
 		public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
-		public static float Range(float min, float max) => min + value * (max - min);
 	}
 
 	public static class Time {
