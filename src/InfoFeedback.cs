@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public class InfoFeedback {
 	static InfoFeedback instance;
-	public static InfoFeedback Instance { get { if (instance == null) instance = new InfoFeedback(); return instance; } }
+	public static InfoFeedback Instance { get { return instance ?? (instance = new InfoFeedback()); } }
 
 	public List<PopupInfo> queue = new List<PopupInfo>();
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class QualityController {
 	static QualityController instance;
-	public static QualityController Instance { get { if (instance == null) instance = new QualityController(); return instance; } }
+	public static QualityController Instance { get { return instance ?? (instance = new QualityController()); } }
 
 	public int QualityLevel { get { return QualitySettings.GetQualityLevel(); } }
 }

@@ -23,10 +23,6 @@ public class CustomizationTests : SceneTest {
 		d.displayName = n; d.characterPrefab = o; d.gold = gold; d.gems = gems;
 		return d;
 	}
-	void Fill(object o) {
-		foreach (var f in o.GetType().GetFields())
-			if (f.GetValue(o) == null) f.SetValue(o, f.FieldType.Name switch { "PanelAnimationInfo" => Panel(), "UILabel" => Make<UILabel>(), "UISprite" => Make<UISprite>(), _ => (Component)null });
-	}
 
 	void Scene() {
 		Make<MainCharacters>(m => m.characters = new() { Cat("Tom", 100, 0, 0), Cat("Kit", 0, 5, 105425) }, "MainCharactersSingleton");

@@ -21,10 +21,10 @@ public class LevelChoiceTests : SceneTest {
 		up = Make<UnlockLevelPopup>(p => { p.panel = Panel(); p.text = Make<UILabel>(); });
 		rp = Make<LevelRequiredPopup>(p => { p.panel = Panel(); p.text = Make<UILabel>(); });
 		s = Make<ChooseLevelController>(x => {
-			foreach (var f in x.GetType().GetFields()) if (f.FieldType == typeof(PanelAnimationInfo)) f.SetValue(x, Panel(f.Name));
 			x.unlockLevelPopup = up; x.levelRequiredPopup = rp;
 			x.inAppController = Make<InAppGUIController>(i => i.panel = Panel());
 			x.currentLevelTexture = Make<UITexture>();
+			Fill(x);
 		});
 		bg = s.backgroundAnimation;
 		col = s.shopButtonAnimation.gameObject.AddComponent<BoxCollider>();

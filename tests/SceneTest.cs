@@ -39,5 +39,11 @@ public abstract class SceneTest : IDisposable {
 
 	protected static PanelAnimationInfo Panel(string name = "panel") => Make<PanelAnimationInfo>(p => p.tween = p.gameObject.AddComponent<UITweener>(), name);
 
+	// Gives each empty panel, label and sprite field of a screen its own widget, as the Inspector would.
+	protected static void Fill(object o) {
+		foreach (var f in o.GetType().GetFields())
+			if (f.GetValue(o) == null) f.SetValue(o, f.FieldType.Name switch { "PanelAnimationInfo" => Panel(), "UILabel" => Make<UILabel>(), "UISprite" => Make<UISprite>(), _ => (Component)null });
+	}
+
 	protected static bool Shown(PanelAnimationInfo panel) => panel.tween.tweenFactor == 1f;
 }
