@@ -36,7 +36,6 @@ menu.rewardPopup = Live(reward);
 menu.socialPopup = Live(social);
 menu.freeVersion = W<UILabel>("FreeVersion");
 Live(menu);
-Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 Engine.Update(0);
 foreach (string arg in args) {
 	menu.gameObject.SendMessage(arg);

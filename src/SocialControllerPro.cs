@@ -11,12 +11,16 @@ public class SocialControllerPro {
 	}
 
 	public void postFBScreenShot(string link, string title, string description, string pictureUrl, bool withScreenshot) {
-		Action<bool> answer = ok => { if (ok) receiver.postSuccess(); else receiver.postFailed(); };
+		Action<FBResult> answer = r => {
+			if (r.Cancelled) receiver.postCanceled();
+			else if (r.Error != null) receiver.postFailed();
+			else receiver.postSuccess();
+		};
 		Action post = () => {
 			if (withScreenshot) FB.PostPhoto(SCREENSHOT_FILE, title + " " + link, answer);
 			else FB.Feed(link, title, description, pictureUrl, answer);
 		};
 		if (FB.IsLoggedIn) post();
-		else FB.Login("publish_actions", ok => { if (ok) post(); else receiver.authorizationFailed(); });
+		else FB.Login("publish_actions", r => { if (FB.IsLoggedIn) post(); else receiver.authorizationFailed(); });
 	}
 }

@@ -126,16 +126,14 @@ public class CustomizationTests : SceneTest {
 		Scene();
 		B("photoTouched");
 		Assert.True(!Shown(E.radioButtonsAnimation) && Shown(E.shareFacebookAnimation) && !E.catModelButtonCollider.enabled && c.zoom.animation.isPlaying);
-		B("takePhoto"); B("facebookShare");
-		Assert.Matches("Screenshot: screenshot.png(.|\n)+post: photo screenshot.png", Log);
+		B("takePhoto");
 		var s = g.socialPopup;
-		string Pop() => $"{Shown(s.panel)} {Shown(s.yesNoPanel)} {Shown(s.okPanel)} {s.text.text}";
-		c.authorizationFailed();
-		Assert.Equal("True True True authorization failed", Pop());
-		c.postCanceled();
-		Assert.Equal("True True False post not send", Pop());
-		c.postFailed();
-		Assert.Equal("True False True post not send", Pop());
+		string Share(FB.Answer a) { FB.Next = a; B("facebookShare"); return $"{Shown(s.panel)} {Shown(s.yesNoPanel)} {Shown(s.okPanel)} {s.text.text}"; }
+		Assert.Equal("True True True authorization failed", Share(FB.Answer.SignInDeclined));
+		Assert.Equal("True True False post not send", Share(FB.Answer.PostCancelled));
+		Assert.Equal("True False True post not send", Share(FB.Answer.PostFailed));
+		Share(FB.Answer.Done);
+		Assert.Matches("Screenshot: screenshot.png(.|\n)+post: photo screenshot.png", Log);
 		B("closeSocialPopup");
 		Assert.False(Shown(s.panel));
 		B("photoTouched");

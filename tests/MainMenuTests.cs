@@ -78,13 +78,15 @@ public class MainMenuTests : SceneTest {
 
 	[Fact] // M5
 	public void SocialFailures() {
+		SocialRewardController.setReward(true, 40);
 		var m = Menu();
-		m.postCanceled();
-		Assert.True(s.isVisible && Shown(s.yesNoPanel) && !Shown(s.okPanel) && s.text.text == "post not send");
-		m.authorizationFailed();
-		Assert.True(!Shown(s.yesNoPanel) && Shown(s.okPanel) && s.text.text == "authorization failed");
-		s.text.text = "";
-		m.postFailed();
-		Assert.True(Shown(s.panel) && Shown(s.okPanel) && s.text.text == "authorization failed" && s.rewardLabel.text == "");
+		void Share(FB.Answer a) { FB.Next = a; m.shareFacebook(); }
+		Share(FB.Answer.SignInDeclined);
+		Assert.True(s.isVisible && !Shown(s.yesNoPanel) && Shown(s.okPanel) && s.text.text == "authorization failed");
+		Share(FB.Answer.PostCancelled);
+		Assert.True(Shown(s.yesNoPanel) && !Shown(s.okPanel) && s.text.text == "post not send");
+		Share(FB.Answer.PostFailed);
+		Assert.True(Shown(s.panel) && Shown(s.okPanel) && !Shown(s.yesNoPanel) && s.text.text == "authorization failed" && s.rewardLabel.text == "");
+		Assert.DoesNotContain("Facebook post", Log);
 	}
 }

@@ -14,6 +14,7 @@ public abstract class SceneTest : IDisposable {
 		SocialRewardController.grantCurrentReward();
 		InfoFeedback.Instance.init();
 		FB.IsLoggedIn = false;
+		FB.Next = FB.Answer.Done;
 		SoundManager.Instance = new SoundManager();
 		Engine.Reset();
 		Console.SetOut(output);
