@@ -33,18 +33,19 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		return t == PrefsKeys.StuffType.Character ? MainCharacters.Instance.characters.Count : items(t).Count;
 	}
 
-	(string name, int gold, int gems, StuffParams p) get(PrefsKeys.StuffType t, int i) {
-		if (t == PrefsKeys.StuffType.Character) {
-			CharacterData c = MainCharacters.Instance.characters[i];
-			return (c.displayName, c.gold, c.gems, c.prefsParams);
-		}
-		StuffData s = items(t)[i];
-		return (s.displayName, s.gold, s.gems, s.prefsParams);
+	// A character comes as an item: its name, price and saved params.
+	StuffData get(PrefsKeys.StuffType t, int i) {
+		if (t != PrefsKeys.StuffType.Character) return items(t)[i];
+		CharacterData c = MainCharacters.Instance.characters[i];
+		StuffData s = new StuffData();
+		s.displayName = c.displayName; s.gold = c.gold; s.gems = c.gems; s.prefsParams = c.prefsParams;
+		return s;
 	}
 
+	// From the last: a saved choice of character wins over the first one's unsaved default.
 	int equipped(PrefsKeys.StuffType t) {
-		for (int i = 0; i < count(t); i++) {
-			StuffParams p = get(t, i).p;
+		for (int i = count(t) - 1; i >= 0; i--) {
+			StuffParams p = get(t, i).prefsParams;
 			if (p.bought && p.equipped) return i;
 		}
 		return -1;
@@ -53,7 +54,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 	// Equips number i of the type (-1: none) and saves what changed.
 	void equip(PrefsKeys.StuffType t, int i) {
 		for (int j = 0; j < count(t); j++) {
-			StuffParams p = get(t, j).p;
+			StuffParams p = get(t, j).prefsParams;
 			if (j != i && !p.equipped) continue;
 			p.equipped = j == i;
 			if (t == PrefsKeys.StuffType.Character) MainCharacters.Instance.saveCharacterPrefs(j);
@@ -62,35 +63,42 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 	}
 
 	void choose(PrefsKeys.StuffType t) {
+		dress(category);
 		category = t;
 		index = System.Math.Max(equipped(t), 0);
 		show();
 	}
 
 	void show() {
-		var d = get(category, index);
-		gui.changeDisplayName(d.name);
+		StuffData d = get(category, index);
+		gui.changeDisplayName(d.displayName);
 		gui.showLeftArrow(index > 0);
 		gui.showRightArrow(index < count(category) - 1);
-		if (!d.p.bought) gui.setPrice(d.gold > 0, d.gold > 0 ? d.gold : d.gems);
-		gui.showPrice(!d.p.bought);
+		if (!d.prefsParams.bought) gui.setPrice(d.gold > 0, d.gold > 0 ? d.gold : d.gems);
+		gui.showPrice(!d.prefsParams.bought);
 		if (category != PrefsKeys.StuffType.Character) {
 			wear(category, index);
-			if (d.p.bought) equip(category, index);
 			return;
 		}
 		CharacterData c = MainCharacters.Instance.characters[index];
 		statsController.setStatsFromCharacter(c);
-		gui.showPlay(d.p.bought);
+		gui.showPlay(true);
 		if (model != null && initializer.characterNumber == index) return;
 		Destroy(model);
 		initializer.characterNumber = index;
 		model = initializer.InitializeCharacter(c);
 		for (int t = 1; t < worn.Length; t++) {
 			worn[t] = new List<GameObject>();
-			int e = equipped((PrefsKeys.StuffType)t);
-			if (e >= 0) wear((PrefsKeys.StuffType)t, e);
+			dress((PrefsKeys.StuffType)t);
 		}
+	}
+
+	// The model wears only what is equipped of the type.
+	void dress(PrefsKeys.StuffType t) {
+		if (t == PrefsKeys.StuffType.Character) return;
+		takeOff(t);
+		int e = equipped(t);
+		if (e >= 0) wear(t, e);
 	}
 
 	void wear(PrefsKeys.StuffType t, int i) {
@@ -115,8 +123,10 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		worn[(int)t].Clear();
 	}
 
-	public void buyCurrentItem() {
-		var d = get(category, index);
+	public void buyCurrentItem() { buy(category, index); }
+
+	void buy(PrefsKeys.StuffType t, int i) {
+		StuffData d = get(t, i);
 		bool inGold = d.gold > 0;
 		if ((inGold ? PrefsKeysMain.getGold(0) : PrefsKeysMain.getGems(0)) < (inGold ? d.gold : d.gems)) {
 			gui.showInApps(true);
@@ -124,18 +134,25 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		}
 		if (inGold) PrefsKeysMain.addGold(-d.gold);
 		else PrefsKeysMain.addGems(-d.gems);
-		d.p.bought = true;
-		equip(category, index);
-		AnalyticsController.reportBuy(new string[] { AnalyticsController.character_tag, AnalyticsController.hat_tag, AnalyticsController.collar_tag, AnalyticsController.glasses_tag, AnalyticsController.shoes_tag }[(int)category], d.name);
-		show();
+		d.prefsParams.bought = true;
+		equip(t, i);
+		AnalyticsController.reportBuy(new string[] { AnalyticsController.character_tag, AnalyticsController.hat_tag, AnalyticsController.collar_tag, AnalyticsController.glasses_tag, AnalyticsController.shoes_tag }[(int)t], d.displayName);
+		if (t == category) show();
 	}
 
 	public void changeItemPrevious() {
-		if (index > 0) { index--; show(); }
+		if (index > 0) browse(index - 1);
 	}
 
 	public void changeItemNext() {
-		if (index < count(category) - 1) { index++; show(); }
+		if (index < count(category) - 1) browse(index + 1);
+	}
+
+	// Browsing to an owned item equips it.
+	void browse(int i) {
+		index = i;
+		if (category != PrefsKeys.StuffType.Character && get(category, i).prefsParams.bought) equip(category, i);
+		show();
 	}
 
 	public void radioButtonChooseCharacter() { choose(PrefsKeys.StuffType.Character); }
@@ -169,8 +186,9 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 	public void closeSocialPopup() { gui.hideSocialInfoPopup(); }
 
 	public void play() {
+		dress(category);
 		int c = initializer.characterNumber;
-		if (!get(PrefsKeys.StuffType.Character, c).p.bought) {
+		if (!get(PrefsKeys.StuffType.Character, c).prefsParams.bought) {
 			gui.showWouldYouLikeToBuyPopup(true);
 			return;
 		}
@@ -183,7 +201,7 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 
 	public void BuyCatYesPressed() {
 		gui.showWouldYouLikeToBuyPopup(false);
-		buyCurrentItem();
+		buy(PrefsKeys.StuffType.Character, initializer.characterNumber);
 	}
 
 	public void BuyCatNoPressed() { gui.showWouldYouLikeToBuyPopup(false); }

@@ -9,9 +9,9 @@ public static class PrefsKeys {
 	internal static string levelName(LevelParams l) { return l.type + "_" + l.house + "_" + l.floor; }
 	internal static string idKey(string prefix, string id, LevelParams level) { return prefix + id + (level == null ? "" : "_" + LEVEL + levelName(level)); }
 
-	// bit 1: bought, bit 2: equipped
+	// bit 1: bought, bit 2: equipped; the first character is bought and equipped when nothing is saved
 	public static StuffParams getStuffParams(StuffType type, int number) {
-		int v = PlayerPrefs.GetInt(STUFF + type + "_" + number, 0);
+		int v = PlayerPrefs.GetInt(STUFF + type + "_" + number, type == StuffType.Character && number == 0 ? 3 : 0);
 		return new StuffParams(type, number, (v & 1) != 0, (v & 2) != 0);
 	}
 	public static void saveStuff(StuffParams p) {

@@ -61,10 +61,10 @@ public class CustomizationTests : SceneTest {
 	[Fact] // C2
 	public void Browses() {
 		Scene();
-		Assert.Equal("Tom 100 True False True", Nm);
-		Assert.True(Shown(E.buyButtonAnimation) && !Shown(E.playButtonAnimation));
+		Assert.Equal("Tom True False E--", $"{E.DisplayName.text} {Shown(E.playButtonAnimation)} {Shown(E.buyButtonAnimation)} {P(T.Character)}");
 		B("changeItemNext"); B("changeItemNext");
 		Assert.Equal("Kit 5 False True False", Nm);
+		Assert.True(Shown(E.buyButtonAnimation) && Shown(E.playButtonAnimation));
 		Assert.Equal(0.5f, st.PowerStats.fillAmount);
 		B("changeItemPrevious"); B("changeItemPrevious");
 		Assert.Equal("Tom", E.DisplayName.text);
@@ -72,15 +72,13 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal("Top 3 False True True", Nm);
 		Assert.Equal(Vector3.one * 2, A("Top").Single().localScale);
 		B("radioButtonChooseShoes");
-		Assert.Equal(4, A("Boot").Count(t => t.parent.name == "foot"));
+		Assert.Equal((4, 0), (A("Boot").Count(t => t.parent.name == "foot"), N("Top")));
 	}
 
 	[Fact] // C3
 	public void Buys() {
-		K.addGold(110); K.addGems(4);
+		K.addGold(10); K.addGems(4);
 		Scene();
-		B("buyCurrentItem");
-		Assert.Equal(10, K.getGold(0));
 		B("changeItemNext"); B("buyCurrentItem");
 		Assert.True(Shown(E.inAppsGUI.panel));
 		Assert.Equal("E--", P(T.Character));
@@ -88,25 +86,25 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal("BE-", P(T.Character));
 		B("radioButtonChooseHat"); B("buyCurrentItem"); B("changeItemNext"); B("buyCurrentItem"); B("changeItemNext");
 		Assert.Equal("0 0 0 1 BE-", $"{K.getGold(0)} {K.getGems(0)} {N("Cap") + N("Top")} {N("Fez")} {P(T.Hat)}");
-		Assert.Matches("buyItem character Tom 1(.|\n)+buyItem hat Cap 1", Log);
+		Assert.Matches("buyItem character Kit 1(.|\n)+buyItem hat Cap 1", Log);
 		B("changeItemPrevious"); B("changeItemPrevious");
 		Assert.Equal("EB-", P(T.Hat));
 	}
 
 	[Fact] // C4
 	public void Plays() {
-		K.addGold(100); Save(T.Character, 1, false);
+		K.addGold(10); K.addGems(5);
 		Scene();
 		var w = g.WouldYouLikeToBuyPanelAnimation;
-		string St() => $"{Shown(w)} {P(T.Character)} {Application.loadedLevelName}";
-		B("play");
+		string St() => $"{Shown(w)} {P(T.Character)} {P(T.Hat)} {N("Cap")} {Application.loadedLevelName}";
+		B("changeItemNext"); B("play");
 		Assert.True(Shown(w));
 		B("BuyCatNoPressed");
-		Assert.Equal("False -B- ", St());
-		B("play"); B("BuyCatYesPressed");
-		Assert.Equal("False EB- ", St());
-		B("changeItemNext"); B("play");
-		Assert.Equal("False BE- ChooseLevel", St());
+		Assert.Equal("False E-- --- 0 ", St());
+		B("radioButtonChooseHat"); B("play"); B("BuyCatYesPressed");
+		Assert.Equal("False BE- --- 0 ", St());
+		B("radioButtonChooseCharacter"); B("changeItemPrevious"); B("play");
+		Assert.Equal("False EB- --- 0 ChooseLevel", St());
 		Assert.True(Shown(E.loadingPanelAnimation));
 	}
 
@@ -118,7 +116,8 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal(5, W());
 		B("takeEverythingOff");
 		Assert.Equal(0, W());
-		Assert.Equal("B--B--", P(T.Hat) + P(T.Shoes));
+		B("radioButtonChooseHat"); B("radioButtonChooseCharacter");
+		Assert.Equal("0 B--B--", $"{W()} {P(T.Hat)}{P(T.Shoes)}");
 	}
 
 	[Fact] // C6

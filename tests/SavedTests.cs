@@ -17,10 +17,10 @@ public class SavedTests : SceneTest {
 		PrefsKeys.saveStuff(new StuffParams(T.Character, 1, true, true));
 		PrefsKeys.saveStuff(new StuffParams(T.Hat, 0, true, false));
 		m.loadDataFromPrefs();
-		Assert.True(c[1].prefsParams.bought && c[1].prefsParams.equipped && !c[0].prefsParams.bought);
-		c[0].prefsParams.bought = true;
+		Assert.True(c[1].prefsParams.bought && c[1].prefsParams.equipped && c[0].prefsParams.bought);
+		c[0].prefsParams.bought = false;
 		m.saveCharacters();
-		Assert.True(PrefsKeys.getStuffParams(T.Character, 0).bought);
+		Assert.False(PrefsKeys.getStuffParams(T.Character, 0).bought);
 		m.loadCharacterFromPrefs(2);
 		m.saveCharacterPrefs(-1);
 		var h = new List<StuffData> { new StuffData() };
