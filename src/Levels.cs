@@ -50,7 +50,9 @@ public class Levels : MonoBehaviour {
 		PrefsKeys.setLevelValue(level, PrefsKeys.PLAYED, 1);
 		PrefsKeysMain.increaseLevelsLoaded();
 		LevelData d = getLevelData(level);
-		AnalyticsController.reportLevelLaunched(d != null ? d.displayName : PrefsKeys.levelName(level));
+		string levelName = d != null ? d.displayName : PrefsKeys.levelName(level);
+		AnalyticsController.reportLevelLaunched(levelName);
+		if (timeChallenge) AnalyticsController.reportTimeChallenge(levelName, false);
 		Application.LoadLevel(throughLoadingScreen ? SceneManager.loading : d.sceneName);
 	}
 

@@ -18,8 +18,8 @@ public class LevelChoiceTests : SceneTest {
 
 	void Build() {
 		Make<Levels>(l => l.levels = new() { D("A", a, null), D("B", b, a), D("C", c, b), D("D", d, c) }, "Levels");
-		up = Make<UnlockLevelPopup>(p => { p.panel = Panel(); p.text = Make<UILabel>(); });
-		rp = Make<LevelRequiredPopup>(p => { p.panel = Panel(); p.text = Make<UILabel>(); });
+		up = Make<UnlockLevelPopup>(Fill);
+		rp = Make<LevelRequiredPopup>(Fill);
 		s = Make<ChooseLevelController>(x => {
 			x.unlockLevelPopup = up; x.levelRequiredPopup = rp;
 			x.inAppController = Make<InAppGUIController>(i => i.panel = Panel());
@@ -63,8 +63,11 @@ public class LevelChoiceTests : SceneTest {
 	[Fact] public void L2Choose() {
 		Build(); s.chooseLevel(b);
 		Assert.True(Shown(up.panel) && Shown(bg) && !col.enabled);
-		Assert.Equal("complete level A with 3 stars", up.text.text);
-		Assert.Equal("", Application.loadedLevelName);
+		Assert.Equal(("complete level A with 3 stars", "5", ""), (up.text.text, up.price.text, Application.loadedLevelName));
+		PrefsKeysMain.addGems(5); s.buyCurrentLevel(up.gemPrice, up.level);
+		Assert.True(P(b).unlocked && PrefsKeysMain.getGems(0) == 0);
+		up.showLockedDoorPopup(a, L(9), 1);
+		Assert.Equal("complete level  with 1 stars", up.text.text);
 		s.chooseLevel(a);
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.True(P(a).played);
@@ -75,6 +78,7 @@ public class LevelChoiceTests : SceneTest {
 		s.buyCurrentLevel(5, b);
 		Assert.True(P(b).unlocked);
 		s.buyCurrentLevel(5, c);
+		Assert.False(Shown(s.inAppController.panel)); Engine.Update(0);
 		Assert.True(Shown(s.inAppController.panel) && !col.enabled);
 		s.closeShop();
 		Assert.False(P(c).unlocked || Shown(s.inAppController.panel));
@@ -92,7 +96,11 @@ public class LevelChoiceTests : SceneTest {
 	}
 
 	[Fact] public void L5Start() {
-		Build(); s.startSelectedLevelWithTimeChallenge(b);
+		Build(); PrefsKeysAnalytics.SetGameflowReportingEnabled(true);
+		s.startSelectedLevel(a);
+		Assert.DoesNotContain("reportTC", Log);
+		s.startSelectedLevelWithTimeChallenge(b);
+		Assert.Contains("reportTC: B finished: False", Log);
 		Assert.Equal(b, Levels.Instance.getActiveLevel());
 		Assert.Equal("Loading", Application.loadedLevelName);
 		s.startStreetLevel();
