@@ -4,10 +4,11 @@ public class PopupController : MonoBehaviour {
 	public UnlockLevelPopup unlockLevelPopup;
 	public RewardPopup rewardPopup;
 	public SocialPopupController socialPopup;
-	public PanelAnimationInfo backgroundPanel, infoPanel, recordPanel, pausePortraitPanel, pauseLandscapePanel, tipPanel, tipOkButton, upgradeCharacterPanel;
+	public PanelAnimationInfo backgroundPanel, infoPanel, recordPanel, pausePortraitPanel, pauseLandscapePanel, tipPanel, tipOkButton, infoOkButton, infoYesNoButtons, upgradeCharacterPanel;
 	public UILabel infoLabel, recordPointsLabel, recordGoldLabel, recordGemsLabel, previousRecordLabel, tipLabel;
 	public UISprite infoSprite, newRecordSprite;
 	public UISprite[] recordStars;
+	public float infoAutoCloseDelay = 3;
 
 	PopupCallbackManager infoCallback, tipCallback;
 
@@ -23,17 +24,33 @@ public class PopupController : MonoBehaviour {
 		if (info == null) return false;
 		infoLabel.text = info.text;
 		infoSprite.spriteName = info.picture.ToString();
-		infoSprite.enabled = info.picture != PopupInfo.infoPopupPictureType.None;
+		infoSprite.enabled = !info.titleOnly && info.picture != PopupInfo.infoPopupPictureType.None;
+		infoOkButton.Animate(info.closeType == PopupInfo.infoPopupCloseType.Ok);
+		infoYesNoButtons.Animate(info.closeType == PopupInfo.infoPopupCloseType.YesNo);
 		infoCallback = info.callback;
 		showInfoPopup(true);
 		showPopupBackground(true);
+		if (info.closeType == PopupInfo.infoPopupCloseType.Auto) Invoke("infoOkPressed", infoAutoCloseDelay);
 		return true;
 	}
 
 	// the kept callback runs once, when the popup closes
 	public void showInfoPopup(bool show) {
+		CancelInvoke("infoOkPressed");
 		infoPanel.Animate(show);
 		if (!show && infoCallback != null) infoCallback.call();
+	}
+
+	// the OK and yes buttons' message, and the Auto close: closes with the callback, then shows the next popup
+	public void infoOkPressed() {
+		showInfoPopup(false);
+		if (!showPopupInQueue()) showPopupBackground(false);
+	}
+
+	// the no button's message: closes without the callback
+	public void infoNoPressed() {
+		infoCallback = null;
+		infoOkPressed();
 	}
 
 	public void showPopupBackground(bool show) { backgroundPanel.Animate(show); }
@@ -67,7 +84,7 @@ public class PopupController : MonoBehaviour {
 	}
 
 	public void showTip(bool isTimeChallenge, bool closeWithOk, string text, float autoFadeDuration, PopupCallbackManager.popupCallbackMethod callback, object[] args) {
-		CancelInvoke();
+		CancelInvoke("hideTipPopup");
 		tipLabel.text = text;
 		tipPanel.Animate(true);
 		tipOkButton.Animate(closeWithOk);
@@ -76,7 +93,7 @@ public class PopupController : MonoBehaviour {
 	}
 
 	public void hideTipPopup() {
-		CancelInvoke();
+		CancelInvoke("hideTipPopup");
 		tipPanel.Animate(false);
 		if (tipCallback != null) tipCallback.call();
 	}

@@ -1,6 +1,6 @@
 public class PopupInfo {
 	public enum infoPopupCloseType { Ok, YesNo, Auto }
-	public enum infoPopupPictureType { None, Gold, Gems, Star }
+	public enum infoPopupPictureType { None, Gold, Gems }
 
 	public infoPopupCloseType closeType;
 	public string text;

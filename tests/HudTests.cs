@@ -173,19 +173,26 @@ public class HudTests : SceneTest {
 	[Fact] // H9
 	public void InfoQueue() {
 		int n = 0;
-		g.setInfoData(C.Ok, "low", I.Gold, 10);
+		(bool, bool) Buttons() => (Shown(p.infoOkButton), Shown(p.infoYesNoButtons));
+		g.setInfoData(C.Ok, "low", I.Gold, 10, true, a => n += 100);
 		g.setInfoData(C.Ok, "high", I.None, 90, false, a => n += (int)a[0], 7);
-		g.setInfoData(C.Ok, "mid", I.Gems);
+		g.setInfoData(C.YesNo, "mid", I.Gems, 50, false, a => n += 1000);
+		g.setInfoData(C.Auto, "auto", I.Gems, 30, false, a => n += 10);
 		Assert.True(g.showPopupInQueue());
-		Assert.Equal(("high", false, true, true), (p.infoLabel.text, p.infoSprite.enabled, Shown(p.infoPanel), Shown(p.backgroundPanel)));
+		Assert.Equal(("high", false, true, true, (true, false)), (p.infoLabel.text, p.infoSprite.enabled, Shown(p.infoPanel), Shown(p.backgroundPanel), Buttons()));
 		Assert.Equal(0, n);
 		g.showInfoPopup(false);
 		g.showInfoPopup(false);
 		Assert.Equal((7, false), (n, Shown(p.infoPanel)));
 		Assert.True(g.showPopupInQueue());
-		Assert.Equal(("mid", "Gems"), (p.infoLabel.text, p.infoSprite.spriteName));
-		Assert.True(g.showPopupInQueue());
-		Assert.Equal(("low", true), (p.infoLabel.text, p.infoSprite.enabled));
+		Assert.Equal(("mid", "Gems", true, (false, true)), (p.infoLabel.text, p.infoSprite.spriteName, p.infoSprite.enabled, Buttons()));
+		p.SendMessage("infoNoPressed");
+		Engine.Update(2);
+		Assert.Equal(("auto", 7, true, (false, false)), (p.infoLabel.text, n, Shown(p.infoPanel), Buttons()));
+		Engine.Update(1.5f);
+		Assert.Equal(("low", 17, false, (true, false)), (p.infoLabel.text, n, p.infoSprite.enabled, Buttons()));
+		p.SendMessage("infoOkPressed");
+		Assert.Equal((117, false, false), (n, Shown(p.infoPanel), Shown(p.backgroundPanel)));
 		Assert.False(g.showPopupInQueue());
 	}
 

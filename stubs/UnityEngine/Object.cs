@@ -90,6 +90,7 @@ namespace UnityEngine {
 		internal bool on => !dead && enabled && gameObject.live;
 		public void Invoke(string method, float delay) => Engine.invokes.Add((this, method, Time.time + delay));
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => ReferenceEquals(i.b, this));
+		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => ReferenceEquals(i.b, this) && i.m == method);
 	}
 
 	public class Transform : Component, IEnumerable {
