@@ -10,7 +10,7 @@ public class ChunkSoundOnCollision : MonoBehaviour {
 	private float last_time;
 	
 	
-	void OnCollisionEnter(Collision col) {
+	protected virtual void OnCollisionEnter(Collision col) {
 		if(GameState.Instance.initializedScene) {
 			// The volume is the squared speed capped at maxVolumeSpeed and divided by it. With a
 			// cap of 5, a squared speed of 2 gives 0.4, and anything over 5 gives 1.

@@ -112,7 +112,7 @@ public class GameplayTests : SceneTest {
 	// G6
 	[Fact]
 	public void Fracture() {
-		Q = 2; nm.name = "new";
+		Q = 2; nm.name = "new"; Hud(); _ = GameState.Instance;
 		var pf = Off("pf"); pf.AddComponent<Renderer>().materials = new Material[2];
 		var cf = pf.AddComponent<ChangeColorFractured>(); cf.changeOutsideColor = cf.changeInsideColor = true;
 		pf.AddComponent<PointsOnCollision>(); pf.AddComponent<SwapShader>().otherMaterial = new() { name = "alt" };
@@ -121,7 +121,7 @@ public class GameplayTests : SceneTest {
 			Add<Renderer>(v); Add<BoxCollider>(v);
 			v.fracturedObject = pf; v.collidersToDisable = new() { Cat() };
 			var c = Add<ChangeCustomColor>(v); (c.newMaterial, c.minimumQualityToChange) = (nm, 2);
-			Add<PointsOnCollision>(v).PointsForMess = 7;
+			var p = Add<PointsOnCollision>(v); (p.PointsForMess, p.instantPointsMask, p.conditionalPointsMask, p.minVelocityToConditionalPoints, p.displayName, p.crashSound) = (7, 1 << 8, 1 << 3, 2, "vase", Snd("crash"));
 			var s = Add<SwapShader>(v); s.registerController(sc); sc.swapShaders.Add(s);
 			f(v);
 		}, n, N());
@@ -132,7 +132,12 @@ public class GameplayTests : SceneTest {
 		True(!v && a && b && !v.collidersToDisable.Any(c => c.enabled));
 		var n = GameObject.Find("v");
 		U(1); True(a && a.collider.enabled && !b);
-		Equal((v.transform.parent, "alt,new", "alt,", 7, n.GetComponent<SwapShader>()), (n.transform.parent, Mats("v"), Mats("b"), n.GetComponent<PointsOnCollision>().PointsForMess, sc.swapShaders[0]));
+		Equal((v.transform.parent, "alt,new", "alt,", n.GetComponent<SwapShader>()), (n.transform.parent, Mats("v"), Mats("b"), sc.swapShaders[0]));
+		void Hit(Component o, int l, float s = 0) => o.SendMessage("OnCollisionEnter", new Collision { collider = Cat(l), relativeVelocity = Vector3.one * s });
+		Hit(a, 3, 1); Hit(a, 5, 9); Equal(0, PointController.Instance.points);
+		Hit(a, 3, 2); Hit(n.transform, 8); Hit(n.transform, 8);
+		Equal((14, "vase +7"), (PointController.Instance.points, L.smallLabel.text));
+		Matches("crash on a .*\n(.|\n)*crash on v ", Log); DoesNotMatch("crash on v (.|\n)*crash on v", Log);
 	}
 	// G7
 	[Fact]
@@ -163,7 +168,7 @@ public class GameplayTests : SceneTest {
 		var o = Make<NPCAnimationSound>(a => { a.hitSound = Snd("hit"); a.transform.position = Vector3.one; });
 		U(); n.enabled = false;
 		s.playFootstepSound(); g.playFootstepSound(); n.playClapSound(); n.playBarkSound(); o.playHitSound();
-		Matches("^.*Grass on f volume 0.5 .*\n.*Ground capped gameSounds volume 1 .*\n.*clap on npc .*\n.*hit at \\(1, 1, 1\\) .*\n$", Log);
+		Matches("^.*Grass on f volume 0.5 pitch 1 .*\n.*Ground capped gameSounds volume 1 .*\n.*clap on npc .*\n.*hit at \\(1, 1, 1\\) .*\n$", Log);
 	}
 	// G10, G12, G13
 	[Fact]
@@ -178,7 +183,7 @@ public class GameplayTests : SceneTest {
 		var e = Make<ParticleEmitter>();
 		var q = Make<ParticleController>(c => c.emitters = new[] { e });
 		U(); m.playMusic(); q.playParticleEffect();
-		True(m.audio.isPlaying && e.emit);
+		True(m.audio.isPlaying && e.emit); Contains("Sound:  on AudioSource volume 1 pitch 1", Log);
 		m.stopMusic(); q.stopParticleEffect();
 		False(m.audio.isPlaying || e.emit);
 	}

@@ -13,10 +13,10 @@ public class SoundManager {
 	public static void PlaySFX(AudioSource source, AudioClip clip, bool loop, float delay, float volume, float pitch, Action callback, SoundDuckingSetting ducking, float duckVolume, float duckPitch) {
 		source.clip = clip;
 		source.loop = loop;
-		source.volume = volume;
-		source.pitch = pitch;
+		// float.MaxValue stands for the current SFX volume or pitch.
+		source.volume = volume == float.MaxValue ? GetVolumeSFX() : volume;
+		source.pitch = pitch == float.MaxValue ? GetPitchSFX() : pitch;
 		source.Play();
-		Debug.Log("Sound: " + clip.name + " on " + source.name + " volume " + volume + " pitch " + pitch + " loop " + loop);
 		if (callback != null) callback();
 	}
 

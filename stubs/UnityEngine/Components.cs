@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine, written from the game's calls: components that hold state, and assets.
-using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
@@ -26,20 +24,19 @@ namespace UnityEngine {
 	public class Camera : Behaviour { }
 
 	public class Animation : Behaviour {
-		[NonSerialized] internal Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
 		public bool isPlaying;
 		public string playing;
 		public void Play() => isPlaying = true;
 		public void Play(string name) { playing = name; isPlaying = true; }
 		public void Rewind() { }
-		public void AddClip(AnimationClip clip, string name) => clips[name] = clip;
+		public void AddClip(AnimationClip clip, string name) { }
 	}
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public bool loop, isPlaying;
 		public float volume = 1, pitch = 1;
-		public void Play() => isPlaying = true;
+		public void Play() { isPlaying = true; Debug.Log("Sound: " + clip?.name + " on " + name + " volume " + volume + " pitch " + pitch + " loop " + loop); }
 		public void Stop() => isPlaying = false;
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) => Debug.Log("Sound: " + clip?.name + " at " + position + " volume " + volume);
 	}

@@ -53,6 +53,8 @@ namespace UnityEngine {
 
 	public class Collision {
 		public Vector3 relativeVelocity { get; set; }
+		public Collider collider { get; set; }
+		public GameObject gameObject => collider.gameObject;
 	}
 
 	public static class Mathf {
@@ -64,7 +66,6 @@ namespace UnityEngine {
 
 	public static class Random {
 		internal static System.Random r = new System.Random();
-		public static int seed { set => r = new System.Random(value); }
 		public static float value => r.Next(1 << 24) / (float)(1 << 24);
 		public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
 	}
