@@ -42,9 +42,8 @@ public class CharacterCustomization : MonoBehaviour, SocialControllerInterface {
 		return s;
 	}
 
-	// From the last: a saved choice of character wins over the first one's unsaved default.
 	int equipped(PrefsKeys.StuffType t) {
-		for (int i = count(t) - 1; i >= 0; i--) {
+		for (int i = 0; i < count(t); i++) {
 			StuffParams p = get(t, i).prefsParams;
 			if (p.bought && p.equipped) return i;
 		}

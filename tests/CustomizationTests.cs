@@ -49,7 +49,7 @@ public class CustomizationTests : SceneTest {
 
 	[Fact] // C1
 	public void StartsOnChosen() {
-		Save(T.Character, 1); Save(T.Hat, 1);
+		Save(T.Character, 0, false); Save(T.Character, 1); Save(T.Hat, 1);
 		Scene();
 		Assert.Equal("Kit", E.DisplayName.text);
 		Assert.True(Shown(E.playButtonAnimation) && !Shown(E.buyButtonAnimation));
