@@ -320,26 +320,26 @@ public static void reportBuy(string category, string item_name) {
   public static void enableSocialReporting(bool enabled) {
     StaticHelpers.Log("AnalyticsController.enableSocial: "+enabled);
     PrefsKeysAnalytics.SetSocialReportingEnabled(enabled);
-    GoogleAnalytics.Client.SendEventHit(social_tag, socialReportingEnabled, socialReportingEnabled, 1);
+    GoogleAnalytics.Client.SendEventHit(social_tag, socialReportingEnabled, socialReportingEnabled, enabled ? 1 : 0);
   }
   public static void enableGameflowReporting(bool enabled) {
     StaticHelpers.Log("AnalyticsController.enableGameflow: "+enabled);
     PrefsKeysAnalytics.SetGameflowReportingEnabled(enabled);
-    GoogleAnalytics.Client.SendEventHit(behaviour_tag, gameflow, gameflowReportingEnabled, 1);
+    GoogleAnalytics.Client.SendEventHit(behaviour_tag, gameflow, gameflowReportingEnabled, enabled ? 1 : 0);
   }
   public static void enableSceneReporting(bool enabled) {
     StaticHelpers.Log("AnalyticsController.enableScene: "+enabled);
     PrefsKeysAnalytics.SetSceneReportingEnabled(enabled);
-    GoogleAnalytics.Client.SendEventHit(behaviour_tag, sceneLaunched, sceneReportingEnabled, 1);
+    GoogleAnalytics.Client.SendEventHit(behaviour_tag, sceneLaunched, sceneReportingEnabled, enabled ? 1 : 0);
   }
   public static void enableStarsReporting(bool enabled) {
     StaticHelpers.Log("AnalyticsController.enableStars: "+enabled);
     PrefsKeysAnalytics.SetStarsReportingEnabled(enabled);
-    GoogleAnalytics.Client.SendEventHit(starsReportingEnabled, starsReportingEnabled, starsReportingEnabled, 1);
+    GoogleAnalytics.Client.SendEventHit(starsReportingEnabled, starsReportingEnabled, starsReportingEnabled, enabled ? 1 : 0);
   }
   public static void enableLeaderboardsReporting(bool enabled) {
     StaticHelpers.Log("AnalyticsController.enableLeaderboards: "+enabled);
     PrefsKeysAnalytics.SetLeaderboardsReportingEnabled(enabled);
-    GoogleAnalytics.Client.SendEventHit(leaderboardsReportingEnabled, leaderboardsReportingEnabled, leaderboardsReportingEnabled, 1);
+    GoogleAnalytics.Client.SendEventHit(leaderboardsReportingEnabled, leaderboardsReportingEnabled, leaderboardsReportingEnabled, enabled ? 1 : 0);
   }
 }

@@ -43,7 +43,7 @@ public class ConnectionChecker {
 			HttpWebRequest req = (HttpWebRequest) WebRequest.Create(URL);
 			req.Timeout = 1000;
 			req.Credentials = CredentialCache.DefaultNetworkCredentials;
-			HttpWebResponse resp = (HttpWebResponse) req.GetResponse();
+			using (HttpWebResponse resp = (HttpWebResponse) req.GetResponse())
 			if (resp.StatusCode == HttpStatusCode.OK){
 				return true;
 			} else {
@@ -58,8 +58,8 @@ public class ConnectionChecker {
 	
 	private static bool hasConnection() {
 		try {
-			System.Net.WebClient webClient = new System.Net.WebClient();
-			System.IO.Stream stream = webClient.OpenRead(URL);
+			using (System.Net.WebClient webClient = new System.Net.WebClient())
+			using (System.IO.Stream stream = webClient.OpenRead(URL)) { }
 		}
 		catch {
 			return false;

@@ -99,6 +99,7 @@ public class CustomTrigger : MonoBehaviour {
 				}
 			}
 		}
+		isFirstTime = false;
 		if ((callObject != null) && (methodName!=null) && (methodName!=string.Empty)) {
 			StaticHelpers.SendCustomMessage(callObject, methodName, objectThatTriggered);
 		}

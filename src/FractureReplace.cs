@@ -106,7 +106,7 @@ public class FractureReplace : MonoBehaviour {
 		// Move the swapshader to the new object to keep the mesh swapping functionality
 		// Since this is called in update (FractureComplete method) the swaping will happen after this method 
 		SwapShader swapShader = GetComponent<SwapShader>();
-		if(swapShader != null)
+		if(swapShader != null && newObject != null)
 		{
 			SwapShader newSwapShader = newObject.GetComponent<SwapShader>();
 			if(newSwapShader != null)

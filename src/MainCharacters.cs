@@ -25,9 +25,9 @@ public class MainCharacters : MonoBehaviour {
 			if(instance == null)
 			{
 				GameObject tempSingleton = GameObject.Find("MainCharactersSingleton");
-				DontDestroyOnLoad(tempSingleton);
 				if(tempSingleton != null)
 				{
+					DontDestroyOnLoad(tempSingleton);
 					MainCharacters singleton = tempSingleton.GetComponent<MainCharacters>();
 					if(singleton != null)
 					{

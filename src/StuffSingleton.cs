@@ -32,9 +32,9 @@ public class StuffSingleton : MonoBehaviour {
 			if(instance == null)
 			{
 				GameObject tempSingleton = GameObject.Find("StuffSingleton");
-				DontDestroyOnLoad(tempSingleton);
 				if(tempSingleton != null)
 				{
+					DontDestroyOnLoad(tempSingleton);
 					StuffSingleton singleton = tempSingleton.GetComponent<StuffSingleton>();
 					if(singleton != null)
 					{

@@ -11,9 +11,10 @@ public class SavedTests : SceneTest {
 	[Fact] // C12
 	public void Stuff() {
 		var c = Enumerable.Range(0, 2).Select(i => new CharacterData { stats = new WalkingStatsSerializable { RUN_SPEED = 10 } }).ToList();
-		Make<MainCharacters>(x => x.characters = c, "MainCharactersSingleton");
+		Make<MainCharacters>(x => x.characters = c);
 		Assert.All(c, x => Assert.Equal(8f, x.stats.RUN_SPEED));
 		var m = MainCharacters.Instance;
+		m.characters = c;
 		PrefsKeys.saveStuff(new StuffParams(T.Character, 1, true, true));
 		PrefsKeys.saveStuff(new StuffParams(T.Hat, 0, true, false));
 		m.loadDataFromPrefs();
@@ -25,8 +26,9 @@ public class SavedTests : SceneTest {
 		m.saveCharacterPrefs(-1);
 		var h = new List<StuffData> { new StuffData() };
 		var k = new List<StuffData> { new StuffData() };
-		var s = Make<StuffSingleton>(x => { x.hats = h; x.collars = k; x.shoes = new(); x.glasses = new(); }, "StuffSingleton");
-		StuffSingleton.Instance.loadDataFromPrefs();
+		var s = StuffSingleton.Instance;
+		s.hats = h; s.collars = k; s.shoes = new(); s.glasses = new();
+		s.loadDataFromPrefs();
 		Assert.True(h[0].prefsParams.bought && !k[0].prefsParams.bought);
 		k[0].prefsParams.equipped = true;
 		s.saveAllStuff();

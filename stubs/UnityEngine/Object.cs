@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
 		public static void Destroy(Object o) { if (o) Engine.pending.Add(o); }
 		public static void DestroyImmediate(Object o) => Engine.Kill(o);
-		public static void DontDestroyOnLoad(Object o) { }
+		public static void DontDestroyOnLoad(Object o) { if (!o) throw new ArgumentNullException("target"); }
 	}
 
 	public class GameObject : Object {
