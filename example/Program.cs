@@ -11,7 +11,7 @@ T Live<T>(T c) where T : Component {
 	c.gameObject.SetActive(true);
 	return c;
 }
-T W<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
+T Widget<T>(string name) where T : Component => new GameObject(name).AddComponent<T>();
 PanelAnimationInfo Panel(string name) {
 	var go = new GameObject(name);
 	go.AddComponent<UITweener>();
@@ -20,21 +20,21 @@ PanelAnimationInfo Panel(string name) {
 
 var reward = Make<RewardPopup>("RewardPopup");
 reward.panel = Panel("RewardPanel");
-reward.valueLabel = W<UILabel>("RewardValue");
-reward.goldSprite = W<UISprite>("RewardGold");
-reward.gemSprite = W<UISprite>("RewardGem");
+reward.valueLabel = Widget<UILabel>("RewardValue");
+reward.goldSprite = Widget<UISprite>("RewardGold");
+reward.gemSprite = Widget<UISprite>("RewardGem");
 var social = Make<SocialPopupController>("SocialPopup");
 social.panel = Panel("SocialPanel");
 social.yesNoPanel = Panel("SocialYesNo");
 social.okPanel = Panel("SocialOk");
-social.text = W<UILabel>("SocialText");
-social.rewardLabel = W<UILabel>("SocialReward");
-social.goldSprite = W<UISprite>("SocialGold");
-social.gemSprite = W<UISprite>("SocialGem");
+social.text = Widget<UILabel>("SocialText");
+social.rewardLabel = Widget<UILabel>("SocialReward");
+social.goldSprite = Widget<UISprite>("SocialGold");
+social.gemSprite = Widget<UISprite>("SocialGem");
 var menu = Make<MainMenuController>("MainMenu");
 menu.rewardPopup = Live(reward);
 menu.socialPopup = Live(social);
-menu.freeVersion = W<UILabel>("FreeVersion");
+menu.freeVersion = Widget<UILabel>("FreeVersion");
 Live(menu);
 Engine.Update(0);
 foreach (string arg in args) {

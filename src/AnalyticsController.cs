@@ -37,7 +37,7 @@ public AnalyticsController() {
   private static string facebookClickedFirst = "facebook_ClickedFirst";
   private static string facebookClickedCnt = "facebook_ClickedTotal";
   private static string twitterClickedFirst = "twitter_ClickedFirst";
-  private static string twitterkClickedCnt = "twitter_ClickedTotal";
+  private static string twitterClickedCnt = "twitter_ClickedTotal";
   private static string everyplayButtonClickedFirst = "everyplay_ClickedFirst";
   private static string everyplayButtonClickedTotal = "everyplay_ClickedTotal";
   
@@ -172,11 +172,11 @@ public AnalyticsController() {
     if(!PrefsKeysAnalytics.GetSocialReportingEnabled())
       return;
     StaticHelpers.Log("AnalyticsController.twitterClicked: "+sceneName);
-    if(PrefsKeysAnalytics.addEventsReported(social_tag+twitterkClickedCnt, 1) == 1) {
+    if(PrefsKeysAnalytics.addEventsReported(social_tag+twitterClickedCnt, 1) == 1) {
       StaticHelpers.Log("AnalyticsController.twitterClickedFirst: "+sceneName);
       GoogleAnalytics.Client.SendEventHit(social_tag, twitterClickedFirst, sceneName, 1);
     }
-    GoogleAnalytics.Client.SendEventHit(social_tag, twitterkClickedCnt, sceneName, 1);
+    GoogleAnalytics.Client.SendEventHit(social_tag, twitterClickedCnt, sceneName, 1);
   }
   public static void reportFacebookClicked(string sceneName) {
     if(!PrefsKeysAnalytics.GetSocialReportingEnabled())

@@ -72,14 +72,14 @@ public class GameGUIController : MonoBehaviour {
     }
 	
 	//Show hud but force timer on
-	public void showHud(bool controllsOn, bool timmerOn) {
+	public void showHud(bool controllsOn, bool timerOn) {
 		turnControllsOn = controllsOn;
         elements.joyStick.fade(!turnControllsOn);
         for (int i = 0; i < elements.ControllsAnimations.Length; i++)
             elements.ControllsAnimations[i].Animate(turnControllsOn);
 
 		
-        turnTimerOn = timmerOn;
+        turnTimerOn = timerOn;
         for (int i = 0; i < elements.TimerAnimation.Length; i++)
 			elements.TimerAnimation[i].Animate(turnTimerOn);
 		
@@ -87,14 +87,14 @@ public class GameGUIController : MonoBehaviour {
 	}
 	
 	//Show hud but force timer and interaction icon
-	public void showHud(bool controllsOn, bool timmerOn, bool interactionOn) {
+	public void showHud(bool controllsOn, bool timerOn, bool interactionOn) {
 		turnControllsOn = controllsOn;
         elements.joyStick.fade(!turnControllsOn);
         for (int i = 0; i < elements.ControllsAnimations.Length; i++)
             elements.ControllsAnimations[i].Animate(turnControllsOn);
 
 		
-        turnTimerOn = timmerOn;
+        turnTimerOn = timerOn;
         for (int i = 0; i < elements.TimerAnimation.Length; i++)
 			elements.TimerAnimation[i].Animate(turnTimerOn);
 		// The flag is stored so that showDoorInteractionButton can bring the icon back after the
@@ -106,13 +106,13 @@ public class GameGUIController : MonoBehaviour {
 	}
 	
 	//Show hud but force timer, interaction icon, points, pause and resources (level effect)
-	public void showHud(bool controllsOn, bool timmerOn, bool interactionOn, bool pausePointsResourcesOn) {
+	public void showHud(bool controllsOn, bool timerOn, bool interactionOn, bool pausePointsResourcesOn) {
 		turnControllsOn = controllsOn;
         elements.joyStick.fade(!turnControllsOn);
         for (int i = 0; i < elements.ControllsAnimations.Length; i++)
             elements.ControllsAnimations[i].Animate(controllsOn);
 		
-        turnTimerOn = timmerOn;
+        turnTimerOn = timerOn;
         for (int i = 0; i < elements.TimerAnimation.Length; i++)
 			elements.TimerAnimation[i].Animate(turnTimerOn);
 		this.interactionOn = interactionOn;
@@ -273,9 +273,9 @@ public class GameGUIController : MonoBehaviour {
 	showDoorInteractionButton(false);
 	elements.InteractionAnimation.Animate(false);
 	}
-    public void setRecordData(int points, int oneStarThreshold, int twoStarThreshol, int threeStarThreshold, int goldAward, int gemAwardFirstStar, int gemAwardSecondStar, int gemAwardThirdStar, int previousRecord, int previousStars, bool isNewRecord, 
+    public void setRecordData(int points, int oneStarThreshold, int twoStarThreshold, int threeStarThreshold, int goldAward, int gemAwardFirstStar, int gemAwardSecondStar, int gemAwardThirdStar, int previousRecord, int previousStars, bool isNewRecord, 
 		bool showRewardPopup = false, bool rewardInGold = false, int rewardValue = 0) {
-        elements.popupController.setRecordData(points, oneStarThreshold, twoStarThreshol, threeStarThreshold, goldAward, gemAwardFirstStar, gemAwardSecondStar, gemAwardThirdStar, previousRecord, previousStars, isNewRecord,
+        elements.popupController.setRecordData(points, oneStarThreshold, twoStarThreshold, threeStarThreshold, goldAward, gemAwardFirstStar, gemAwardSecondStar, gemAwardThirdStar, previousRecord, previousStars, isNewRecord,
 			showRewardPopup, rewardInGold, rewardValue);
 	}
 	

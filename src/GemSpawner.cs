@@ -51,7 +51,7 @@ public class GemSpawner : MonoBehaviour {
 	}
 	
 	private void spawnGemInPosition(Vector3 gemPosition) {
-		GameObject goat = Instantiate(gemObject) as GameObject;
-		goat.transform.position = gemPosition;
+		GameObject gem = Instantiate(gemObject) as GameObject;
+		gem.transform.position = gemPosition;
 	}
 }

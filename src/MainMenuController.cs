@@ -40,11 +40,11 @@ public class MainMenuController : MonoBehaviour, SocialControllerInterface {
 		Application.LoadLevel(SceneManager.settings);
 	}
 	
-	private void showFBReward (bool rewardIngGold, int rewardValue) {
+	private void showFBReward (bool rewardInGold, int rewardValue) {
 		if (!ConnectionChecker.isConnectedToInternet()) {
 			return;
 		}
-		rewardPopup.showReward(rewardIngGold, rewardValue);
+		rewardPopup.showReward(rewardInGold, rewardValue);
 	}
 
 	public void shareFacebook(){
