@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class AnalyticsController {
   private static string score_tag = "score";
-public AnalyticsController() {
-  }
   private static string highscore_tag = "highScore";
   private static string score_tag_action = "timeChallengeScore";
   
@@ -100,7 +98,6 @@ public AnalyticsController() {
 			} else {
 				GoogleAnalytics.Client.SendEventHit(score_tag, level, characterName, score_int);
 			}
-		} else {
 		}
   }
   
@@ -277,21 +274,18 @@ public AnalyticsController() {
 
     if(GoogleAnalytics.Client!=null) {
       GoogleAnalytics.Client.SendSocialHit(facebook_link_post_tag, facebook_userid, facebook_userid);
-    } else {
     }
   }
   
 public static void reportBuy(string category, string item_name) {
         if(GoogleAnalytics.Client!=null) {
             GoogleAnalytics.Client.SendEventHit(buy_tag, category, item_name, 1);
-        } else {
         }
     }
 
   public static void reportInapp(string item_name, int inapp_price) {
         if(GoogleAnalytics.Client!=null) {
             GoogleAnalytics.Client.SendEventHit(in_app_tag, in_app_bought_tag, item_name, inapp_price);
-        } else {
         }
     }
 
@@ -304,8 +298,7 @@ public static void reportBuy(string category, string item_name) {
     GoogleAnalytics.Client.SendEventHit(first_inapp, inapp_name, first_inapp_levels_launched, PrefsKeysMain.getLevelsLoaded(0));
     GoogleAnalytics.Client.SendEventHit(first_inapp, first_inapp_scene, Application.loadedLevelName, 1);
     GoogleAnalytics.Client.SendEventHit(first_inapp, inapp_name, first_inapp_tc_finished, PrefsKeys.getTimeChallengesFinished(0));
-    int timePlayed = 0;
-    timePlayed = Mathf.FloorToInt(PrefsKeysMain.getTotalTimePlayed(0f));
+    int timePlayed = Mathf.FloorToInt(PrefsKeysMain.getTotalTimePlayed(0f));
     if(timePlayed > 0)
       GoogleAnalytics.Client.SendEventHit(first_inapp, inapp_name, first_inapp_time_played, timePlayed);
   }
@@ -313,7 +306,6 @@ public static void reportBuy(string category, string item_name) {
   public static void reportInapp(string item_name, int inapp_price, string sceneName) {
         if(GoogleAnalytics.Client!=null) {
             GoogleAnalytics.Client.SendEventHit(in_app_tag, sceneName, item_name, inapp_price);
-        } else {
         }
     }
 

@@ -15,9 +15,7 @@ public class CharacterCustomizationInitializer : MonoBehaviour {
 	
 	public GameObject InitializeCharacter(CharacterData playerCharacter)
 	{
-		GameObject instantiated = null;
-		
-		instantiated = Instantiate(playerCharacter.characterPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject instantiated = Instantiate(playerCharacter.characterPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 		
 		//Destroy non useful components
 		DestroyImmediate(instantiated.GetComponent<CollisionHandler>());

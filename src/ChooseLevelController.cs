@@ -36,14 +36,7 @@ public class ChooseLevelController : MonoBehaviour {
 	//Called when clicked the level
 	public void chooseLevel(LevelParams level) {
 		
-		LevelPrefs player;
-		
-		player=Levels.Instance.getLevelPrefs(level);
-		
-		int stars= player.stars;
-		bool unlocked=player.unlocked;
-		bool played= player.played;
-		int record = player.record;
+		bool unlocked=Levels.Instance.getLevelPrefs(level).unlocked;
 		
 		if(unlocked){
 			startSelectedLevel(level);
@@ -53,7 +46,7 @@ public class ChooseLevelController : MonoBehaviour {
 			backButtonAnimation.enableCollider(false);
 			
 			backgroundAnimation.Animate(true, false);
-			LevelUnlockRequirments levelRequirements = new LevelUnlockRequirments(level,0,0);
+			LevelUnlockRequirments levelRequirements;
 			Levels.Instance.findUnlockRequirements(level, out levelRequirements);
 			unlockLevelPopup.showLockedDoorPopup(level,levelRequirements.level,levelRequirements.stars);
 		}
@@ -117,14 +110,13 @@ public class ChooseLevelController : MonoBehaviour {
 		if(levelToBuy != null){
 			
 			int currentGems = PrefsKeysMain.getGems(0);
-			int gemCost = levelGemCost;
 			
 			//  if player has enough gems
-    		if(currentGems >=gemCost){
+    		if(currentGems >=levelGemCost){
 				//  remove gems from player
-   				PrefsKeysMain.addGems(-gemCost);
+   				PrefsKeysMain.addGems(-levelGemCost);
    				// unlock level
-				LevelUnlockController.unlockLevel(gemCost, levelToBuy);
+				LevelUnlockController.unlockLevel(levelGemCost, levelToBuy);
 			}   
 		}
 		inAppController.showPopup(false);

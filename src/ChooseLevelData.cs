@@ -31,14 +31,11 @@ public class ChooseLevelData : MonoBehaviour {
 	
 	void setDataFromPrefs(LevelParams level, UISprite[] levelStars, UISprite buttonSprite){
 		
-		LevelPrefs player;
+		LevelPrefs prefs = Levels.Instance.getLevelPrefs(level);
 		
-		player=Levels.Instance.getLevelPrefs(level);
-		
-		int stars= player.stars;
-		bool unlocked = player.unlocked;
-		bool played= player.played;
-		int record = player.record;
+		int stars= prefs.stars;
+		bool unlocked = prefs.unlocked;
+		bool played= prefs.played;
 		
 		for(int i = 0; i < stars; i++){
 			levelStars[i].enabled = true;

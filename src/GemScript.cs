@@ -11,7 +11,7 @@ public class GemScript : MonoBehaviour {
 		
 		Transform parentT = transform.parent;
 		if (parentT!=null) {
-			RandomSpawner spawner = (parentT.gameObject).GetComponent<RandomSpawner>();
+			RandomSpawner spawner = parentT.gameObject.GetComponent<RandomSpawner>();
 			if (spawner) {
 				spawner.addUsedCount(1);
 			}

@@ -23,7 +23,7 @@ public class GemSpawner : MonoBehaviour {
 		}
 		
 		if (Application.loadedLevelName=="GoatMapFree"){
-			int gems = PlayerPrefs.GetInt("GEMS", 100);
+			int gems = PlayerPrefs.GetInt(PrefsKeysMain.GEMS, 100);
 			if (gems> 20) {
 				return;
 			} else if (gems>= 9) {

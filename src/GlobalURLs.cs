@@ -17,14 +17,10 @@ public static class GlobalURLs {
 	public const string ANDROID_GAME_LINK = "https://play.google.com/store/apps/details?id=com.example.pigsimulator";
 	
 	public static string getGameLinkWithPlatform() {
-		string otherGamesLink = OTHER_GAMES_LINK;
-        otherGamesLink = ANDROID_GAME_LINK;
-        return otherGamesLink;
+		return ANDROID_GAME_LINK;
 	}
 	
 	public static string getOtherGamesLinkWithPlatform() {
-		string otherGamesLink = OTHER_GAMES_LINK;
-        otherGamesLink = OTHER_GAMES_LINK_GP;
-        return otherGamesLink;
+		return OTHER_GAMES_LINK_GP;
 	}
 }

@@ -41,7 +41,7 @@ public class GoldScript : MonoBehaviour {
 		
 		Transform parentT = transform.parent;
 		if (parentT!=null) {
-			RandomSpawner spawner = (parentT.gameObject).GetComponent<RandomSpawner>();
+			RandomSpawner spawner = parentT.gameObject.GetComponent<RandomSpawner>();
 			if (spawner) {
 				spawner.addUsedCount(1);
 			}

@@ -56,7 +56,7 @@ public class MainMenuController : MonoBehaviour, SocialControllerInterface {
 			Localization.Get(GlobalURLs.FULL_GAME_LINK),
             Localization.Get("facebook title"),
 			Localization.Get("facebook description"),
-			"http://studio.example/pig_icon.png",
+			GlobalURLs.PROMO_SCREEN_LINK,
 			false);
 		} else {
         	Application.OpenURL(Localization.Get(GlobalURLs.FACEBOOK_PAGE));

@@ -6,7 +6,7 @@ public class QualityRotationEnabler : MonoBehaviour {
 	
 	void Start () {
 		if (rotateToDisable==null) {
-			rotateToDisable = (this.gameObject).GetComponent<SimpleRotate>();
+			rotateToDisable = gameObject.GetComponent<SimpleRotate>();
 			if (rotateToDisable == null) {
 				return;	
 			}

@@ -51,9 +51,7 @@ public class RaterController : MonoBehaviour {
 	
 	public static void raterYesClicked() {
 		PrefsKeysMain.setRaterYesWasClicked(true);
-		string link = string.Empty;
-		
-    	link = androidRatingUrl+"com.example.pigsimulator";
+		string link = androidRatingUrl+"com.example.pigsimulator";
 		Application.OpenURL(link);
 	}
 }

@@ -29,9 +29,7 @@ public class StuffCustomizationInitializer : MonoBehaviour {
 	
 	public GameObject InitializeStuff(StuffData stuff)
 	{
-		GameObject instantiated = null;
-		
-		instantiated = Instantiate(stuff.Prefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject instantiated = Instantiate(stuff.Prefab, Vector3.zero, Quaternion.identity) as GameObject;
 		
 		instantiated.transform.parent = this.transform;
 		
