@@ -47,7 +47,7 @@ public class CustomizationTests : SceneTest {
 	void Save(T t, int n, bool e = true) => PrefsKeys.saveStuff(new StuffParams(t, n, true, e));
 	string P(T t) => string.Concat(new[] { 0, 1, 2 }.Select(n => PrefsKeys.getStuffParams(t, n)).Select(p => p.bought ? p.equipped ? "E" : "B" : "-"));
 
-	[Fact] // C1
+	[Fact]
 	public void StartsOnChosen() {
 		Save(T.Character, 0, false); Save(T.Character, 1); Save(T.Hat, 1);
 		Scene();
@@ -58,7 +58,7 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal(2, N("character") + N("Top"));
 	}
 
-	[Fact] // C2
+	[Fact]
 	public void Browses() {
 		Scene();
 		Assert.Equal("Tom True False E--", $"{E.DisplayName.text} {Shown(E.playButtonAnimation)} {Shown(E.buyButtonAnimation)} {P(T.Character)}");
@@ -75,7 +75,7 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal((4, 0), (A("Boot").Count(t => t.parent.name == "foot"), N("Top")));
 	}
 
-	[Fact] // C3
+	[Fact]
 	public void Buys() {
 		K.addGold(10); K.addGems(4);
 		Scene();
@@ -91,7 +91,7 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal("EB-", P(T.Hat));
 	}
 
-	[Fact] // C4
+	[Fact]
 	public void Plays() {
 		K.addGold(10); K.addGems(5);
 		Scene();
@@ -108,7 +108,7 @@ public class CustomizationTests : SceneTest {
 		Assert.True(Shown(E.loadingPanelAnimation));
 	}
 
-	[Fact] // C5
+	[Fact]
 	public void TakesOff() {
 		Save(T.Hat, 0); Save(T.Shoes, 0);
 		Scene();
@@ -120,7 +120,7 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal("0 B--B--", $"{W()} {P(T.Hat)}{P(T.Shoes)}");
 	}
 
-	[Fact] // C6
+	[Fact]
 	public void Photo() {
 		Scene();
 		B("photoTouched");
@@ -139,7 +139,7 @@ public class CustomizationTests : SceneTest {
 		Assert.True(Shown(E.radioButtonsAnimation) && E.catModelButtonCollider.enabled);
 	}
 
-	[Fact] // C7
+	[Fact]
 	public void ShopAndBack() {
 		Scene();
 		B("openShop");
@@ -150,14 +150,14 @@ public class CustomizationTests : SceneTest {
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
-	[Fact] // C8
+	[Fact]
 	public void CatPlays() {
 		Scene();
 		B("changeItemNext"); B("CatModelPressed");
 		Assert.Equal("lick", ini.GetComponentsInChildren<InteractionAnimationManager>().Single().animation.playing);
 	}
 
-	[Fact] // C9
+	[Fact]
 	public void Stats() {
 		st = Make<CharacterStatsController>(Fill);
 		void F(CharacterData d, params float[] e) { st.setStatsFromCharacter(d); Assert.Equal(e, new[] { st.PowerStats.fillAmount, st.JumpStats.fillAmount, st.SpeedStats.fillAmount }, (a, b) => System.Math.Abs(a - b) < 0.001); }
@@ -166,7 +166,7 @@ public class CustomizationTests : SceneTest {
 		F(D(0, 0, 0), 0.05f, 0.05f, 0.05f);
 	}
 
-	[Fact] // C10
+	[Fact]
 	public void StuffInit() {
 		Scene();
 		var o = Make<StuffCustomizationInitializer>(s => { s.stuffType = T.Glasses; s.transform.position = Vector3.one; }).gameObject;
@@ -176,7 +176,7 @@ public class CustomizationTests : SceneTest {
 		Assert.Null(o.GetComponent<StuffCustomizationInitializer>());
 	}
 
-	[Fact] // C11
+	[Fact]
 	public void Zoom() {
 		var z = Make<CharacterCustomizationZoom>(x => { x.gameObject.AddComponent<Animation>(); x.transform.position = Vector3.one; });
 		Engine.Update(0);

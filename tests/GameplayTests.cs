@@ -31,7 +31,6 @@ public class GameplayTests : SceneTest {
 		var s = Make<RandomSpawner>(r => { r.objectToSpawn = Off("a"); r.objectToSpawnIfNot = Off("b"); f(r); });
 		U(); return s;
 	}
-	// G1, G2
 	[Fact]
 	public void PickUps() {
 		Hud(); addGems(5);
@@ -54,7 +53,6 @@ public class GameplayTests : SceneTest {
 		int b = Engine.objs.Count;
 		U(); return Engine.objs.Skip(b).Select(g => g.transform.position.x).Distinct().Count();
 	}
-	// G3
 	[Fact]
 	public void GemSpawner() {
 		Equal(3, Gems(1, 1, 1));
@@ -66,7 +64,6 @@ public class GameplayTests : SceneTest {
 		addGems(11);
 		Equal((0, 3, (1, 0), 0), (a, b, c, Gems(4, 1, 1)));
 	}
-	// G4
 	[Fact]
 	public void Spawner() {
 		GameObject a = Off("a"), b = Off("b");
@@ -83,7 +80,6 @@ public class GameplayTests : SceneTest {
 	}
 
 	static CustomTrigger Trig(string n, Action<CustomTrigger> f) => Make<CustomTrigger>(c => { Add<BoxCollider>(c); c.triggerMask = 1 << 8; f(c); }, n);
-	// G5
 	[Fact]
 	public void Trigger() {
 		Hud();
@@ -109,7 +105,6 @@ public class GameplayTests : SceneTest {
 	}
 
 	static string Mats(string n) => string.Join(",", GameObject.Find(n).renderer.materials.Select(m => m?.name));
-	// G6
 	[Fact]
 	public void Fracture() {
 		Q = 2; nm.name = "new"; Hud(); _ = GameState.Instance;
@@ -139,7 +134,6 @@ public class GameplayTests : SceneTest {
 		Equal((14, "vase +7"), (PointController.Instance.points, L.smallLabel.text));
 		Matches("crash on a .*\n(.|\n)*crash on v ", Log); DoesNotMatch("crash on v (.|\n)*crash on v", Log);
 	}
-	// G7
 	[Fact]
 	public void Explode() {
 		var e = Add<Renderer>(Add<BoxCollider>(Add<Rigidbody>(N())));
@@ -151,7 +145,6 @@ public class GameplayTests : SceneTest {
 		True(x.transform.parent == null && !x.collider.enabled && c.collider.enabled && e.collider.enabled && e.enabled && !e.rigidbody.isKinematic);
 		U(); True(!x && c);
 	}
-	// G8
 	[Fact]
 	public void ChunkSound() {
 		var c = Make<ChunkSoundOnCollision>();
@@ -159,7 +152,6 @@ public class GameplayTests : SceneTest {
 		Hit(1); U(2); Hit(1); Hit(1); U(1.5f); Hit(0.1f); U(1.5f); Hit(10);
 		Equal(new[] { "0.6", "0.15", "1" }, Log.Split('\n').Where(s => s.Contains("wood capped chunkSounds")).Select(s => s.Split(' ')[5]));
 	}
-	// G9, G11
 	[Fact]
 	public void StepsAndNpc() {
 		var s = Make<Footsteps>(f => { Add<AudioSource>(f); f.useAudioSource = true; f.groundType = Footsteps.GroundType.Grass; f.volume = 0.5f; }, "f");
@@ -170,7 +162,6 @@ public class GameplayTests : SceneTest {
 		s.playFootstepSound(); g.playFootstepSound(); n.playClapSound(); n.playBarkSound(); o.playHitSound();
 		Matches("^.*Grass on f volume 0.5 pitch 1 .*\n.*Ground capped gameSounds volume 1 .*\n.*clap on npc .*\n.*hit at \\(1, 1, 1\\) .*\n$", Log);
 	}
-	// G10, G12, G13
 	[Fact]
 	public void SoundsAndParticles() {
 		PlaySimpleSound S(Action<PlaySimpleSound> f) => Make<PlaySimpleSound>(p => { p.sound = Snd("purr"); f(p); });
@@ -187,7 +178,6 @@ public class GameplayTests : SceneTest {
 		m.stopMusic(); q.stopParticleEffect();
 		False(m.audio.isPlaying || e.emit);
 	}
-	// G14
 	[Fact]
 	public void QualityFollow() {
 		Q = 2;

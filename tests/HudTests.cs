@@ -46,7 +46,7 @@ public class HudTests : SceneTest {
 
 	int Count(string s) => Log.Split(s).Length - 1;
 
-	[Fact] // H1
+	[Fact]
 	public void ShowHud() {
 		g.showHud(true);
 		Assert.Equal("1110000000000000J", Shows);
@@ -63,7 +63,7 @@ public class HudTests : SceneTest {
 		Assert.Equal("1110000000000001J", Shows);
 	}
 
-	[Fact] // H2
+	[Fact]
 	public void HideMainLoading() {
 		var t = e.loadingAnimationTween;
 		t.PlayForward();
@@ -71,7 +71,7 @@ public class HudTests : SceneTest {
 		Assert.Equal((0f, 0.5f, 1f), (t.value, t.duration, t.tweenFactor));
 	}
 
-	[Fact] // H3
+	[Fact]
 	public void Interaction() {
 		g.setInteraction(InteractionController.InteractionType.eat);
 		Assert.Equal("ikona eat", e.InteractionSprite.spriteName);
@@ -80,7 +80,7 @@ public class HudTests : SceneTest {
 		Assert.Equal((false, 1), (Shown(e.InteractionAnimation), Count("Sound: event")));
 	}
 
-	[Fact] // H4
+	[Fact]
 	public void Boost() {
 		var bar = e.BoostProgressBar;
 		bar.fillAmount = 0;
@@ -98,7 +98,7 @@ public class HudTests : SceneTest {
 		Assert.Equal((Color.white, Color.white, true), (e.BoostSprite.color, bar.color, b.enabled));
 	}
 
-	[Fact] // H5
+	[Fact]
 	public void Door() {
 		var req = new LevelParams(PrefsKeys.LevelType.House, 1, 0);
 		Levels.Instance.levels.Add(new LevelData { displayName = "Attic", level = req });
@@ -119,7 +119,7 @@ public class HudTests : SceneTest {
 		Assert.False(Shown(e.InteractionAnimation));
 	}
 
-	[Fact] // H6
+	[Fact]
 	public void Labels() {
 		g.updatePoints(120);
 		g.showSinglePoints(10, "Vase");
@@ -142,7 +142,7 @@ public class HudTests : SceneTest {
 		Assert.Equal(("3", false, false), (l.counterLabel.text, Shown(p.infoPanel), Shown(p.backgroundPanel)));
 	}
 
-	[Fact] // H7
+	[Fact]
 	public void Record() {
 		g.showInteraction(true);
 		g.showDoorInteractionButton(true);
@@ -158,7 +158,7 @@ public class HudTests : SceneTest {
 		Assert.Equal(("000", "0", false), (Stars, p.recordGemsLabel.text, p.newRecordSprite.enabled));
 	}
 
-	[Fact] // H8
+	[Fact]
 	public void Pause() {
 		var r = g.replayer.positions[0];
 		g.showPausePopup(true);
@@ -170,7 +170,7 @@ public class HudTests : SceneTest {
 		Assert.Equal((true, false), (Shown(p.pausePortraitPanel), Shown(p.pauseLandscapePanel)));
 	}
 
-	[Fact] // H9
+	[Fact]
 	public void InfoQueue() {
 		int n = 0;
 		(bool, bool) Buttons() => (Shown(p.infoOkButton), Shown(p.infoYesNoButtons));
@@ -196,7 +196,7 @@ public class HudTests : SceneTest {
 		Assert.False(g.showPopupInQueue());
 	}
 
-	[Fact] // H10
+	[Fact]
 	public void Tip() {
 		int n = 0;
 		g.showTip(false, true, "Jump!", 2, a => n++);
@@ -211,7 +211,7 @@ public class HudTests : SceneTest {
 		Assert.Equal((false, 11), (Shown(p.tipPanel), n));
 	}
 
-	[Fact] // H11
+	[Fact]
 	public void Popups() {
 		var s = p.socialPopup;
 		g.showSocialPopup("Share?", true, false, 10, false);

@@ -40,7 +40,7 @@ public class LevelChoiceTests : SceneTest {
 		});
 	}
 
-	[Fact] public void L1Button() {
+	[Fact] public void Button() {
 		Build(); PrefsKeys.setLevelValue(a, PrefsKeys.STARS, 2);
 		var x = Btn(a); var y = Btn(b); Engine.Update(0);
 		Assert.Equal("110", On(x.stars.GetComponentsInChildren<UISprite>()));
@@ -50,7 +50,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.Equal(Color.gray, y.houseNumber.effectColor);
 	}
 
-	[Fact] public void L1Unlock() {
+	[Fact] public void Unlock() {
 		Build(); PrefsKeys.setLevelValue(a, PrefsKeys.STARS, 3);
 		PrefsKeys.setLevelValue(b, PrefsKeys.PLAYED, 1); PrefsKeys.setLevelValue(d, PrefsKeys.UNLOCKED, 1);
 		var x = Btn(b); var y = Btn(c); var z = Btn(d); Engine.Update(0);
@@ -60,7 +60,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.Equal(U, z.buttonSprite.spriteName);
 	}
 
-	[Fact] public void L2Choose() {
+	[Fact] public void Choose() {
 		Build(); s.chooseLevel(b);
 		Assert.True(Shown(up.panel) && Shown(bg) && !col.enabled);
 		Assert.Equal(("complete level A with 3 stars", "5", ""), (up.text.text, up.price.text, Application.loadedLevelName));
@@ -73,7 +73,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.True(P(a).played);
 	}
 
-	[Fact] public void L3Buy() {
+	[Fact] public void Buy() {
 		Build(); PrefsKeysMain.addGems(7);
 		s.buyCurrentLevel(5, b);
 		Assert.True(P(b).unlocked);
@@ -87,7 +87,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.True(P(c).unlocked && col.enabled);
 	}
 
-	[Fact] public void L4Close() {
+	[Fact] public void Close() {
 		Build(); s.chooseLevel(b); s.closeUnlockLevelPopup();
 		Assert.False(Shown(up.panel) || Shown(bg));
 		Assert.True(Shown(s.streetAnimation) && col.enabled);
@@ -95,7 +95,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.False(s.currentLevelTexture.enabled || Shown(bg) || !col.enabled);
 	}
 
-	[Fact] public void L5Start() {
+	[Fact] public void Start() {
 		Build(); PrefsKeysAnalytics.SetGameflowReportingEnabled(true);
 		s.startSelectedLevel(a);
 		Assert.DoesNotContain("reportTC", Log);
@@ -109,7 +109,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.Equal("CatCustomization", Application.loadedLevelName);
 	}
 
-	[Fact] public void L6TimeChallenge() {
+	[Fact] public void TimeChallenge() {
 		Build(); s.getTimeChallengeForThisLevel(a);
 		Assert.Equal("complete previous time challenge A. \nwould you like to go there", rp.text.text);
 		Assert.True(Shown(rp.panel));
@@ -117,7 +117,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.False(Shown(rp.panel));
 	}
 
-	[Fact] public void L6Chain() {
+	[Fact] public void TimeChallengeChain() {
 		Build(); s.getTimeChallengeForThisLevel(d);
 		Assert.Equal(a, rp.level);
 		PrefsKeys.setLevelValue(a, PrefsKeys.STARS, 3); s.getTimeChallengeForThisLevel(d);
@@ -125,7 +125,7 @@ public class LevelChoiceTests : SceneTest {
 		Assert.Contains(" B.", rp.text.text);
 	}
 
-	[Fact] public void L7Info() {
+	[Fact] public void Info() {
 		var i = Make<ChooseLevelInfo>(x => { x.stars = new[] { Make<UISprite>(y => y.enabled = false), Make<UISprite>(), Make<UISprite>() }; x.record = Make<UILabel>(); });
 		i.setLevelData(1, 250, a);
 		Assert.Equal("100", On(i.stars));

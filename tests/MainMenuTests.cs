@@ -14,7 +14,7 @@ public class MainMenuTests : SceneTest {
 		return m;
 	}
 
-	[Fact] // M1
+	[Fact]
 	public void Start() {
 		PlayerPrefs.SetInt(PrefsKeysMain.QUALITY_LEVEL, 2);
 		PlayerPrefs.SetFloat(PrefsKeysMain.SOUND_VOLUME, .5f);
@@ -27,7 +27,7 @@ public class MainMenuTests : SceneTest {
 		Assert.Contains("Local notifications cleared\nLocal notifications cancelled", Log);
 	}
 
-	[Fact] // M2
+	[Fact]
 	public void Scenes() {
 		var m = Menu();
 		m.gameObject.SendMessage("goToCatCustomization");
@@ -36,7 +36,7 @@ public class MainMenuTests : SceneTest {
 		Assert.Equal("Settings", Application.loadedLevelName);
 	}
 
-	[Fact] // M3
+	[Fact]
 	public void ShareFacebook() {
 		AnalyticsController.enableSocialReporting(true);
 		SocialRewardController.setReward(true, 40);
@@ -66,7 +66,7 @@ public class MainMenuTests : SceneTest {
 		Assert.DoesNotContain("Analytics", Log);
 	}
 
-	[Fact] // M4
+	[Fact]
 	public void TwitterAndFull() {
 		AnalyticsController.enableSocialReporting(true);
 		var m = Menu();
@@ -76,7 +76,7 @@ public class MainMenuTests : SceneTest {
 			Assert.Contains(l, Log);
 	}
 
-	[Fact] // M5
+	[Fact]
 	public void SocialFailures() {
 		SocialRewardController.setReward(true, 40);
 		var m = Menu();

@@ -8,7 +8,7 @@ public class SavedTests : SceneTest {
 	static int N(string log, string s) => log.Split(s).Length - 1;
 	static LevelParams L(int h, int f) => new LevelParams(PrefsKeys.LevelType.House, h, f);
 
-	[Fact] // C12
+	[Fact]
 	public void Stuff() {
 		var c = Enumerable.Range(0, 2).Select(i => new CharacterData { stats = new WalkingStatsSerializable { RUN_SPEED = 10 } }).ToList();
 		Make<MainCharacters>(x => x.characters = c);
@@ -39,7 +39,7 @@ public class SavedTests : SceneTest {
 		Assert.Equal(2, c.Count);
 	}
 
-	[Fact] // S1
+	[Fact]
 	public void Analytics() {
 		AnalyticsController.reportTwitterClicked("M");
 		AnalyticsController.reportStarsAchieved("l", 2, 0);
@@ -65,7 +65,7 @@ public class SavedTests : SceneTest {
 		Assert.Equal(7, SimpleCrypt.GetInt("k", 7));
 	}
 
-	[Fact] // S2
+	[Fact]
 	public void Rater() {
 		bool Ask(int n) {
 			for (int i = 0; i < n; i++) Levels.Instance.loadLevel(new LevelParams(), true, false);
@@ -86,7 +86,7 @@ public class SavedTests : SceneTest {
 		Assert.False(Ask(61));
 	}
 
-	[Fact] // S3
+	[Fact]
 	public void Connection() {
 		Assert.True(ConnectionChecker.isConnectedToInternet());
 		iPhoneSettings.internetReachability = iPhoneNetworkReachability.NotReachable;
